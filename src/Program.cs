@@ -16,7 +16,9 @@ namespace GerenciadorImpressao
 		[STAThread]
         static void Main(string[] args)
         {
+#if !NETFRAMEWORK
 			Application.SetHighDpiMode(HighDpiMode.SystemAware);
+#endif
 			Application.EnableVisualStyles();
 			Application.SetCompatibleTextRenderingDefault(false);
 			String fileName = null;
