@@ -39,6 +39,10 @@ namespace GerenciadorImpressao
 		private ImpressoraController impressoraController = new ImpressoraController();
 		private RegistroController registroController = new RegistroController();
 		private String? fileNameLocal;
+		/// <summary>
+		/// Set by the first Load: Mono raises Load again when ShowInTaskbar recreates the handle.
+		/// </summary>
+		private bool carregado = false;
 
 		private GerenciadorLog log;
 		/// <summary>
@@ -61,7 +65,7 @@ namespace GerenciadorImpressao
 			{
 				// Without a file argument, missing settings are created with the values of
 				// dadosVersaoAnterior.
-				string dadosFilePath = $"{arquivoController.pastaDeInstalacao()}dados.json";
+				string dadosFilePath = $"{arquivoController.pastaDeInstalacao()}Dados.json";
 				if (!File.Exists(dadosFilePath))
 				{
 					log = new GerenciadorLog("Dados Não existe Criando Dados ", dadosFilePath);
@@ -122,7 +126,7 @@ namespace GerenciadorImpressao
 
 				string filePath = $@"{arquivoController.pastaDeInstalacao()}\DiretorioOriginal.txt";
 
-				if (!File.Exists($"{arquivoController.pastaDeInstalacao()}dados.json") || !File.Exists(filePath))
+				if (!File.Exists($"{arquivoController.pastaDeInstalacao()}Dados.json") || !File.Exists(filePath))
 				{
 					// An empty result means there is no marker file, so there is no folder to
 					// create.
@@ -146,6 +150,11 @@ namespace GerenciadorImpressao
 		/// </summary>
 		private void TelaInicial_Carregar(Object sender, EventArgs e)
 		{
+			if (carregado)
+			{
+				return;
+			}
+			carregado = true;
 			// The form is hidden before anything else, so the window does not appear while a file
 			// is being printed; every exception is logged and swallowed.
 			try

@@ -22,9 +22,13 @@ namespace GerenciadorImpressao.Controllers
 			return System.AppDomain.CurrentDomain.BaseDirectory;
 		}
 
+		/// <summary>
+		/// The environment variable PASTA_DE_INSTALACAO, a folder path ending in a separator,
+		/// replaces the fixed Windows folder when it is set.
+		/// </summary>
 		public string pastaDeInstalacao()
 		{
-			return "C:\\Sytatra - Gerenciador de impressao\\";
+			return Environment.GetEnvironmentVariable("PASTA_DE_INSTALACAO") ?? "C:\\Sytatra - Gerenciador de impressao\\";
 		}
 
 		/// <summary>
