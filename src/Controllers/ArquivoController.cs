@@ -1,8 +1,9 @@
 /*
- * File helpers around the fixed install folder: they resolve the install and program folders, read
- * the original-folder marker, overwrite or append files and list sibling folders of the program
- * folder. Log writing goes through criarArquivoOuAdicionaFInal, so the other methods can log
- * through GerenciadorLog while that one must not.
+ * File helpers around the install folder (fixed, or PASTA_DE_INSTALACAO): they resolve the
+ * install and program folders, read the original-folder marker, overwrite or append files and
+ * list sibling folders of the program folder. Log writing goes through
+ * criarArquivoOuAdicionaFInal, so the other methods can log through GerenciadorLog while that one
+ * must not.
  */
 using GerenciadorImpressao.models;
 using System;
