@@ -15,6 +15,7 @@ namespace GerenciadorImpressao.Controllers
 	{
 		private GerenciadorLog log;
 		private ArquivoController arquivoController = new ArquivoController();
+		private string programa = Assembly.GetExecutingAssembly().Location;
 
 		/// <summary>
 		/// A saved printer that is not in the list leaves its box empty.
@@ -69,7 +70,7 @@ namespace GerenciadorImpressao.Controllers
 		private List<string> instalacoesAnteriores()
 		{
 			List<string> pastas = arquivoController.listaDeArquivosNaPastaDeInstalacao().Result;
-			int propria = pastas.IndexOf(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location));
+			int propria = pastas.IndexOf(Path.GetDirectoryName(programa));
 			return pastas.GetRange(0, Math.Max(propria, 0));
 		}
 
@@ -78,7 +79,7 @@ namespace GerenciadorImpressao.Controllers
 			try
 			{
 				string instalacao = Path.GetFullPath(arquivoController.pastaDeInstalacao()).TrimEnd(Path.DirectorySeparatorChar);
-				if (pasta != instalacao && File.Exists(Path.Combine(pasta, Path.GetFileName(Assembly.GetExecutingAssembly().Location))))
+				if (pasta != instalacao && File.Exists(Path.Combine(pasta, Path.GetFileName(programa))))
 				{
 					Directory.Delete(pasta, true);
 					log = new GerenciadorLog("deletaInstalacaoAnterior", pasta);
