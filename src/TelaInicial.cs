@@ -148,7 +148,7 @@ namespace GerenciadorImpressao
 		/// <summary>
 		///  carrega arquivo de configuração
 		/// </summary>
-		private void TelaInicial_Carregar(Object sender, EventArgs e)
+		private async void TelaInicial_Carregar(Object sender, EventArgs e)
 		{
 			if (carregado)
 			{
@@ -177,16 +177,17 @@ namespace GerenciadorImpressao
 					}
 				}
 
-				// Print mode: the file and the loaded settings go to the printer controller, and
-				// the application is asked to exit, which ends the message loop after this handler
-				// returns.
+				// Print mode: the file and the loaded settings go to the printer controller; once it
+				// has printed and deleted the file the application exits, and none of the setup
+				// below runs.
 				if (strNomeArquivoChamou != "")
 				{
 					this.Opacity = 0;
 					this.ShowInTaskbar = false;
 					this.Visible = false;
-					impressoraController.ImprimiDeletaArquivoAsync(strNomeArquivoChamou, this, dados);
+					await impressoraController.ImprimiDeletaArquivoAsync(strNomeArquivoChamou, this, dados);
 					Application.Exit();
+					return;
 				}
 				populaListBox();
 				instalacaoAnterior.carregaImpressoraAnteriorSelecionada(dados, this);

@@ -115,19 +115,19 @@ public class TesteGerenciador : IDisposable
 
 	/// <summary>
 	/// Copies the built program into pastaPrograma and runs it there with the file, as the
-	/// registered open command does; it must end by itself.
+	/// registered open command does; it must end by itself. Without a file it opens the setup
+	/// window, and the caller ends it.
 	/// </summary>
-	private void executar(string pastaPrograma, string arquivo)
+	private Process executar(string pastaPrograma, string arquivo)
 	{
 		Directory.CreateDirectory(pastaPrograma);
 		foreach (string binario in Directory.GetFiles(programa).Where(f => f.EndsWith(".exe") || f.EndsWith(".dll")))
 		{
 			File.Copy(binario, Path.Combine(pastaPrograma, Path.GetFileName(binario)), true);
 		}
-		using (Process processo = Process.Start(new ProcessStartInfo("mono", $"\"{pastaPrograma}/GerenciadorImpressao.exe\" \"{arquivo}\"") { UseShellExecute = false }))
-		{
-			Assert.True(processo.WaitForExit(60000));
-		}
+		Process processo = Process.Start(new ProcessStartInfo("mono", $"\"{pastaPrograma}/GerenciadorImpressao.exe\" {(arquivo == null ? "" : $"\"{arquivo}\"")}") { UseShellExecute = false });
+		Assert.True(arquivo == null || processo.WaitForExit(60000));
+		return processo;
 	}
 
 	private static void emThreadPropria(Action acao)
@@ -255,6 +255,14 @@ public class TesteGerenciador : IDisposable
 		Directory.SetLastWriteTime(nova, DateTime.Now.AddHours(1));
 
 		executar(atual, pedido);
+		Assert.True(Directory.Exists(anterior));
+
+		Process configuracao = executar(atual, null);
+		for (int i = 0; i < 120 && !lerInstalacao("Log.json").Contains("\"deletaInstalacaoAnterior\""); i++)
+		{
+			Thread.Sleep(500);
+		}
+		configuracao.Kill();
 
 		Assert.False(Directory.Exists(anterior));
 		Assert.True(Directory.Exists(outra) && Directory.Exists(nova) && Directory.Exists(atual));
