@@ -333,7 +333,7 @@ namespace GerenciadorImpressao
 		/// </summary>
 		private void buttonTesteRecibo_click(object sender, EventArgs e)
 		{
-			string subpasta = "teste";
+			string subpasta = $"{arquivoController.arquivoPastadeOrigim()}teste";
 			String nomeArquivoTeste = $"{arquivoController.arquivoPastadeOrigim()}teste\\recibo-exemplo.sytatra";
 
 			if (!Directory.Exists(subpasta))
@@ -355,7 +355,7 @@ namespace GerenciadorImpressao
 
 		private void ButtonTesteEtiqueta_Click(object sender, EventArgs e)
 		{
-			string subpasta = "teste";
+			string subpasta = $"{arquivoController.arquivoPastadeOrigim()}teste";
 			String nomeArquivoTeste = $"{arquivoController.arquivoPastadeOrigim()}teste\\etiqueta-exemplo.sytatra";
 
 			if (!Directory.Exists(subpasta))
