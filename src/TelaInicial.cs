@@ -334,7 +334,7 @@ namespace GerenciadorImpressao
 		private void buttonTesteRecibo_click(object sender, EventArgs e)
 		{
 			string subpasta = $"{arquivoController.arquivoPastadeOrigim()}teste";
-			String nomeArquivoTeste = $"{arquivoController.arquivoPastadeOrigim()}teste\\recibo-exemplo.sytatra";
+			String nomeArquivoTeste = $"{subpasta}\\recibo-exemplo.sytatra";
 
 			if (!Directory.Exists(subpasta))
 			{
@@ -356,7 +356,7 @@ namespace GerenciadorImpressao
 		private void ButtonTesteEtiqueta_Click(object sender, EventArgs e)
 		{
 			string subpasta = $"{arquivoController.arquivoPastadeOrigim()}teste";
-			String nomeArquivoTeste = $"{arquivoController.arquivoPastadeOrigim()}teste\\etiqueta-exemplo.sytatra";
+			String nomeArquivoTeste = $"{subpasta}\\etiqueta-exemplo.sytatra";
 
 			if (!Directory.Exists(subpasta))
 			{
