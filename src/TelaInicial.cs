@@ -116,7 +116,7 @@ namespace GerenciadorImpressao
 					}
 					catch (Exception e)
 					{
-						log = new GerenciadorLog("TelaInicial()", (e.Message));
+						log = new GerenciadorLog("TelaInicial()", e.Message);
 					}
 				}
 				if (!Directory.Exists(arquivoController.pastaDeInstalacao()))
@@ -215,7 +215,7 @@ namespace GerenciadorImpressao
 			}
 			catch (Exception excecao)
 			{
-				log = new GerenciadorLog("TelaInicial()", (excecao.Message));
+				log = new GerenciadorLog("TelaInicial()", excecao.Message);
 			}
 		}
 		#endregion
@@ -233,7 +233,7 @@ namespace GerenciadorImpressao
 			for (int i = 0; i < PrinterSettings.InstalledPrinters.Count; i++)
 			{
 				String Nomeimpressora = PrinterSettings.InstalledPrinters[i];
-				log = new GerenciadorLog("ImpressoraInstalada", (Nomeimpressora));
+				log = new GerenciadorLog("ImpressoraInstalada", Nomeimpressora);
 				cboImpressora1.Items.Add(Nomeimpressora);
 				cboImpressora2.Items.Add(Nomeimpressora);
 			}
@@ -254,7 +254,7 @@ namespace GerenciadorImpressao
 				registroController.AlterarRegistro(".vst");
 				// Records the current program folder so the next start can recognise and delete a
 				// folder from an older location.
-				arquivoController.criarArquivo($"{arquivoController.pastaDeInstalacao()}DiretorioOriginal.txt", $"{arquivoController.pastaOrigim()}");
+				arquivoController.criarArquivo($"{arquivoController.pastaDeInstalacao()}DiretorioOriginal.txt", arquivoController.pastaOrigim());
 				Dados dados = new Dados();
 				// Saves the printers selected in the combo boxes, with fixed paper sizes, to
 				// Dados.json.
@@ -269,7 +269,7 @@ namespace GerenciadorImpressao
 			}
 			catch (Exception e)
 			{
-				log = new GerenciadorLog("TelaInicial()", (e.Message));
+				log = new GerenciadorLog("TelaInicial()", e.Message);
 				MessageBox.Show($"Erro no gravação do Registro, execute a aplicação em modo administrador: {e.Message}");
 			}
 		}
@@ -288,14 +288,14 @@ namespace GerenciadorImpressao
 			{
 				registroController.AlterarRegistro(".sytatra");
 				registroController.AlterarRegistro(".vst");
-				arquivoController.criarArquivo($"{arquivoController.pastaDeInstalacao()}DiretorioOriginal.txt", $"{arquivoController.pastaOrigim()}");
+				arquivoController.criarArquivo($"{arquivoController.pastaDeInstalacao()}DiretorioOriginal.txt", arquivoController.pastaOrigim());
 				Dados dados = new Dados();
 				dados.dadosDefault(this);
 				instalacaoAnterior.deletaVersaoAnteriorGerenciador();
 			}
 			catch (Exception e)
 			{
-				log = new GerenciadorLog("TelaInicial()", (e.Message));
+				log = new GerenciadorLog("TelaInicial()", e.Message);
 			}
 		}
 

@@ -43,11 +43,11 @@ namespace GerenciadorImpressao.Controllers
 
 			if (File.Exists(filePath))
 			{
-				log = new GerenciadorLog("arquivoPastadeOrigim()", (File.ReadAllText(filePath).ToString()));
+				log = new GerenciadorLog("arquivoPastadeOrigim()", File.ReadAllText(filePath));
 				return File.ReadAllText(filePath);
 			}
 
-			log = new GerenciadorLog("arquivoPastadeOrigim()", (" "));
+			log = new GerenciadorLog("arquivoPastadeOrigim()", " ");
 			return "";
 		}
 
@@ -65,16 +65,16 @@ namespace GerenciadorImpressao.Controllers
 			// criarArquivo twice.
 			if (!File.Exists(filePath))
 			{
-				log = new GerenciadorLog("criarArquivo", (filePath + " " + conteudo));
+				log = new GerenciadorLog("criarArquivo", filePath + " " + conteudo);
 				File.WriteAllText(filePath, conteudo);
 				Console.WriteLine("Arquivo criado e conteúdo escrito.");
 			}
 			else
 			{
-				log = new GerenciadorLog("excluirArquivo", (filePath));
+				log = new GerenciadorLog("excluirArquivo", filePath);
 				excluirArquivo(filePath);
 				criarArquivo(filePath, conteudo);
-				log = new GerenciadorLog("criarArquivo", (filePath + " " + conteudo));
+				log = new GerenciadorLog("criarArquivo", filePath + " " + conteudo);
 			}
 
 
@@ -95,13 +95,11 @@ namespace GerenciadorImpressao.Controllers
 				// Verifica se o arquivo existe, se não, cria o arquivo
 				if (!File.Exists(filePath))
 				{
-					ArquivoController arquivoController = new ArquivoController();
-
-					if (arquivoController.pastaDeInstalacao() != null && arquivoController.pastaDeInstalacao() != "")
+					if (pastaDeInstalacao() != null && pastaDeInstalacao() != "")
 					{
 						// Creates the install folder, not the folder of filePath, which is enough
 						// for the log file kept there.
-						Directory.CreateDirectory(arquivoController.pastaDeInstalacao());
+						Directory.CreateDirectory(pastaDeInstalacao());
 					}
 
 					File.WriteAllText(filePath, conteudo);
@@ -163,7 +161,7 @@ namespace GerenciadorImpressao.Controllers
 
 				foreach (var diretorio in subdiretorios)
 				{
-					log = new GerenciadorLog("listaDeArquivosNaPastaDeInstalacao", (diretorio.ToString()));
+					log = new GerenciadorLog("listaDeArquivosNaPastaDeInstalacao", diretorio);
 				}
 				return subdiretorios;
 				

@@ -26,8 +26,8 @@ namespace GerenciadorImpressao.models
 			ArquivoController arquivoController = new ArquivoController();
 			PapelX = "600";
 			PepelY = "400";
-			impressoraEtiqueta = $"{form1.cboImpressora2.Text}";
-			impressoraRecibo = $"{form1.cboImpressora1.Text}";
+			impressoraEtiqueta = form1.cboImpressora2.Text;
+			impressoraRecibo = form1.cboImpressora1.Text;
 			ReciboY = "4000";
 			ReciboX = "800";
 			var dados = JsonConvert.SerializeObject(this);

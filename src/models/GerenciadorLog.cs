@@ -19,7 +19,7 @@ namespace GerenciadorImpressao.models
         {
             Origim = origim;
             Data = System.DateTime.Now.ToString();
-            Acao = acao.ToString();
+            Acao = acao;
             GravarLogController.gravar(this);
         }
 
