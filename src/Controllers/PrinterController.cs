@@ -43,7 +43,7 @@ namespace GerenciadorImpressao.Controllers
 				documento.DefaultPageSettings.PaperSize = documento.PrinterSettings.PaperSizes.Cast<PaperSize>().FirstOrDefault(p => p.PaperName == papel)
 					?? new PaperSize(papel, int.Parse(dados.PapelX), int.Parse(dados.PepelY));
 				imprimirTexto(documento, nomeDocumento, arquivo);
-				log = new GerenciadorLog("PrinterAsync", $"{arquivo} {JsonConvert.SerializeObject(new PrinterInfo().ConvertStringToPrinterInfo(documento.PrinterSettings))}");
+				log = new GerenciadorLog("PrinterAsync", $"{arquivo} {JsonConvert.SerializeObject(new PrinterInfo().ConvertPrinterSettingsToPrinterInfo(documento.PrinterSettings))}");
 			}
 			catch (Exception e)
 			{

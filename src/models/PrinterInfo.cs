@@ -16,7 +16,7 @@ namespace GerenciadorImpressao.models
         /// Builds a new object from the given settings and ignores the instance it is called on;
         /// the printable area values are in hundredths of an inch, as PageSettings reports them.
         /// </summary>
-        public PrinterInfo ConvertStringToPrinterInfo(PrinterSettings printerSettings)
+        public PrinterInfo ConvertPrinterSettingsToPrinterInfo(PrinterSettings printerSettings)
         {
             return new PrinterInfo
             {
