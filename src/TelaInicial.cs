@@ -189,7 +189,7 @@ namespace GerenciadorImpressao
 					Application.Exit();
 					return;
 				}
-				populaListBox();
+				populaComboBoxes();
 				instalacaoAnterior.carregaImpressoraAnteriorSelecionada(dados, this);
 
 				// Shows the window when a printer is preselected outside print mode, or when
@@ -222,11 +222,11 @@ namespace GerenciadorImpressao
 
 		#region Funcoes do Formulario
 
-		#region Popula List Box
+		#region Popula Combo Boxes
 		/// <summary>
-		/// Adciona impressoras instaladas em um ListBox 
+		/// Adciona impressoras instaladas nos dois ComboBox
 		/// </summary>
-		private void populaListBox()
+		private void populaComboBoxes()
 		{
 			// Fills both combo boxes with the same list of installed printers in system order and
 			// logs each name, so any printer can be picked for either role.
